@@ -41,7 +41,8 @@ namespace UnityEngine
 		/// <summary>Keeps the object out of the scene, for Instantiate to copy and Resources.Load to find by path.</summary>
 		public static void Prefab(GameObject prefab, string path = null)
 		{
-			objects.RemoveAll(prefab.Tree().Contains);
+			var tree = prefab.Tree().ToHashSet();
+			objects.RemoveAll(tree.Contains);
 			if (path != null)
 			{
 				resources[path] = prefab;

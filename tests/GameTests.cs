@@ -21,6 +21,8 @@ public class GameTests
 
 	static GamePanel Panel => GameObject.Find("GamePanel").GetComponent<GamePanel>();
 
+	static MainPanel MainMenu => GameObject.Find("MainPanel").GetComponent<MainPanel>();
+
 	static void Load(int scene)
 	{
 		Scenes.Register();
@@ -80,7 +82,7 @@ public class GameTests
 		Load(0);
 		Assert.Equal("SampleScene", SceneManager.GetActiveScene().name);
 		Assert.Equal(new Vector2(1080, 1920), UIRoot.Instance.ReferenceResolution);
-		var title = GameObject.Find("MainPanel").GetComponent<MainPanel>().Title;
+		var title = MainMenu.Title;
 		for (var i = 0; i < 5; i++)
 		{
 			new GameObject("Part" + i, typeof(RectTransform)).transform.SetParent(title, false);
@@ -96,10 +98,10 @@ public class GameTests
 	{
 		PlayerPrefs.DeleteAll();
 		Load(0);
-		Assert.Equal("", GameObject.Find("MainPanel").GetComponent<MainPanel>().ScoreMax.text);
+		Assert.Equal("", MainMenu.ScoreMax.text);
 		PlayerPrefs.SetInt("Score", 12);
 		Load(0);
-		Assert.Equal("MAX:12", GameObject.Find("MainPanel").GetComponent<MainPanel>().ScoreMax.text);
+		Assert.Equal("MAX:12", MainMenu.ScoreMax.text);
 	}
 
 	[Fact]
@@ -244,7 +246,7 @@ public class GameTests
 		Click("Back");
 		Assert.Equal("SampleScene", SceneManager.GetActiveScene().name);
 		Assert.Null(GameObject.Find("GamePanel"));
-		Assert.Equal("MAX:" + best, GameObject.Find("MainPanel").GetComponent<MainPanel>().ScoreMax.text);
+		Assert.Equal("MAX:" + best, MainMenu.ScoreMax.text);
 	}
 
 	[Fact]
