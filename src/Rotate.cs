@@ -101,7 +101,10 @@ public class Rotate : MonoBehaviour
                 }
             }
         }
-        
+    }
+
+    private void Update()
+    {
         if(Input.GetKeyDown(KeyCode.Space))
         {
             
@@ -147,7 +150,7 @@ public class Rotate : MonoBehaviour
     {
         if (pos==true)
         {
-            transform.rotation= new Quaternion(0,0,0,0);
+            transform.rotation= Quaternion.identity;
             down = true;
 
             leftMax = Vector3.Angle(new Vector3(3, 0, 0), target1.transform.position - transform.position) - 90;
@@ -195,7 +198,7 @@ public class Rotate : MonoBehaviour
     public void OnTriggerEnter2D(Collider2D collision)
     {
         GameMain main = new GameMain();
-        if (GameObject.Find("Main").GetComponent<GameMain>() != null)
+        if (GameObject.Find("Main") != null && GameObject.Find("Main").GetComponent<GameMain>() != null)
         {
             main = GameObject.Find("Main").GetComponent<GameMain>();
         }
@@ -251,7 +254,7 @@ public class Rotate : MonoBehaviour
                 transform.GetChild(3).GetComponent<ParticleSystem>().startColor= gameObject.GetComponent<SpriteRenderer>().color;
                 GetComponent<Rigidbody2D>().velocity = new Vector2(0,0);
                 main.GetDeath();
-                break;
+                return;
             case "normal":
                 if (collision.transform.parent.name == "Up")
                 {
@@ -268,9 +271,9 @@ public class Rotate : MonoBehaviour
                 main.GetNormal(collision.gameObject);
                 break;
             default:
-                break;
+                return;
         }
-        // Runs for every tag, death and unmatched ones included.
+        // Only a landing on a tile allows the next launch.
         canPush = true;
     }
 

@@ -45,7 +45,7 @@ namespace DG.Tweening
 				start = get();
 				elapsed = 0;
 			}
-			elapsed += Player.FrameTime;
+			elapsed += Player.frameTime;
 			var part = Math.Min(elapsed / duration, 1);
 			set(part < 1 ? start + (end - start) * (part * part * (3 - 2 * part)) : end);
 			if (part >= 1)

@@ -7,6 +7,7 @@ namespace UnityEngine
 {
 	public static class Player
 	{
+		/// <summary>The fixed physics step, and a frame's length unless Step is given another.</summary>
 		public const float FrameTime = 0.02f;
 
 		/// <summary>The build's scenes in order: each a name and the code that creates its objects.</summary>
@@ -21,7 +22,9 @@ namespace UnityEngine
 		static readonly HashSet<MonoBehaviour> started = new();
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new();
 		static readonly List<(double due, MonoBehaviour target, string method)> invokes = new();
+		internal static float frameTime = FrameTime;
 		static double time;
+		static double fixedTime;
 
 		/// <summary>Destroys the scene before, makes scene index the active one and runs its code.</summary>
 		public static void LoadScene(int index)
@@ -52,18 +55,23 @@ namespace UnityEngine
 		/// <summary>The key goes down in the next frame.</summary>
 		public static void Press(KeyCode key) => keysNext.Add(key);
 
-		/// <summary>One frame: Start, FixedUpdate, physics, Update, the Invoke calls due, the tweens.</summary>
-		public static void Step()
+		/// <summary>One frame: Start, FixedUpdate and physics once for each fixed step that has come due, Update, the
+		/// Invoke calls due, the tweens.</summary>
+		public static void Step(float frameTime = FrameTime)
 		{
-			time += FrameTime;
+			Player.frameTime = frameTime;
+			time += frameTime;
 			keysDown = keysNext;
 			keysNext = new();
 			foreach (var behaviour in Behaviours().Where(started.Add))
 			{
 				Send(behaviour, "Start");
 			}
-			Send("FixedUpdate");
-			Physics();
+			for (; fixedTime + FrameTime <= time + 1e-6; fixedTime += FrameTime)
+			{
+				Send("FixedUpdate");
+				Physics();
+			}
 			Send("Update");
 			foreach (var call in invokes.Where(i => i.due <= time + 1e-6).ToList())
 			{

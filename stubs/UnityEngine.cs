@@ -219,7 +219,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime => Player.FrameTime;
+		public static float deltaTime => Player.frameTime;
 	}
 
 	public static class Debug

@@ -104,11 +104,11 @@ namespace UnityEngine
 			return degrees >= 360 ? 0 : degrees;
 		}
 
-		/// <summary>A zero quaternion counts as no rotation.</summary>
+		/// <summary>A zero quaternion is no rotation at all: its parts come out NaN.</summary>
 		internal Quaternion Normalized()
 		{
 			var length = MathF.Sqrt(x * x + y * y + z * z + w * w);
-			return length < 1e-6f ? identity : new Quaternion(x / length, y / length, z / length, w / length);
+			return new Quaternion(x / length, y / length, z / length, w / length);
 		}
 	}
 

@@ -171,7 +171,8 @@ public class GameTests
 
 		RunUntilLanded();
 		Player.Press(KeyCode.A);
-		Player.Step();
+		// A frame shorter than the fixed step runs no FixedUpdate: the key still launches.
+		Player.Step(Player.FrameTime / 2);
 		angle = Ball.transform.rotation.eulerAngles.z * Mathf.Deg2Rad;
 		Assert.Equal((Rotate.down ? -3 : 3) * MathF.Sin(angle), Body.velocity.x, 3);
 		Assert.Equal(3 * MathF.Cos(angle), Body.velocity.y, 3);
