@@ -197,7 +197,7 @@ public class Rotate : MonoBehaviour
     /// </summary>
     public void OnTriggerEnter2D(Collider2D collision)
     {
-        GameMain main = new GameMain();
+        GameMain main;
         if (GameObject.Find("Main") != null && GameObject.Find("Main").GetComponent<GameMain>() != null)
         {
             main = GameObject.Find("Main").GetComponent<GameMain>();
