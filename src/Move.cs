@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Move : MonoBehaviour
 {
-    bool isleft=false;
+    bool movingRight=false;
     // Start is called before the first frame update
     void Start()
     {
@@ -18,14 +18,13 @@ public class Move : MonoBehaviour
     {
         if (gameObject.transform.position.x<-2.51f)
         {
-            // When isleft is set, the object moves toward +x.
-            isleft = true;
+            movingRight = true;
         }
         if (gameObject.transform.position.x > 2.51f)
         {
-            isleft = false;
+            movingRight = false;
         }
-        if (isleft)
+        if (movingRight)
         {
             gameObject.transform.position = new Vector3(gameObject.transform.position.x+0.01f, gameObject.transform.position.y, 0);
         }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MoveY : MonoBehaviour
 {
-    bool isleft = false;
+    bool movingUp = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -17,13 +17,13 @@ public class MoveY : MonoBehaviour
     {
         if (gameObject.transform.position.y < -2.51f)
         {
-            isleft = true;
+            movingUp = true;
         }
         if (gameObject.transform.position.y > 2.51f)
         {
-            isleft = false;
+            movingUp = false;
         }
-        if (isleft)
+        if (movingUp)
         {
             gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 0.05f, 0);
         }
