@@ -155,9 +155,9 @@ public class GameMain : MonoBehaviour
         GameObject.Find("GamePanel").GetComponent<GamePanel>().ChangeScore(GameScore);
         Debug.Log("GetNoraml");
         DeathNum++;
-        GameObject arrow = NotDeathList[GetRandom(touch, NotDeathList)];
-        DeathList.Add(arrow);
-        NotDeathList.Remove(arrow);
+        GameObject tile = NotDeathList[GetRandom(touch, NotDeathList)];
+        DeathList.Add(tile);
+        NotDeathList.Remove(tile);
 
         // Only newly added tiles lack the "death" tag, so each tile gets a single death marker.
         foreach (var item in DeathList)
