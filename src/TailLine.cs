@@ -28,9 +28,9 @@ public class TailLine : MonoBehaviour
                 // Resetting to 0 drops any overshoot, so at low frame rates the gap runs a little
                 // over timeInternal.
                 realTime = 0;
-                GameObject SingleTail = GameObject.Instantiate(singleTail);
-                SingleTail.GetComponent<SpriteRenderer>().color = gameObject.GetComponent<SpriteRenderer>().color;
-                SingleTail.transform.position = gameObject.transform.position;
+                GameObject tail = GameObject.Instantiate(singleTail);
+                tail.GetComponent<SpriteRenderer>().color = gameObject.GetComponent<SpriteRenderer>().color;
+                tail.transform.position = gameObject.transform.position;
             }
         }
     }
