@@ -169,7 +169,7 @@ public class GameTests
 		Player.Step();
 		Assert.Equal(flying, Body.velocity);
 
-		RunUntilLanded();
+		Land(Main.NotDeathList.First());
 		Player.Press(KeyCode.A);
 		// A frame shorter than the fixed step runs no FixedUpdate: the key still launches.
 		Player.Step(Player.FrameTime / 2);
